@@ -381,6 +381,81 @@ public static unsafe partial class BinaryEx
     public static byte ReadByte(this ReadOnlySpan<byte> buff, int offset) => buff[offset];
 
 
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt24LE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        var buffLengthSpan = buff.Length - offset;
+
+        // Same wide-load-or-byte-wise choice as the byte[] overload. The indexer gives a readonly
+        // reference, so the load reads through in.
+        if (buffLengthSpan >= 4) return (Unsafe.ReadUnaligned<uint>(in buff[offset]) & 0xFFFFFF);
+
+        return (uint)(buff[offset] | (buff[offset + 1] << 8) | (buff[offset + 2] << 16));
+    }
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt24BE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        var buffLengthSpan = buff.Length - offset;
+
+        if (buffLengthSpan >= 4)
+        {
+            var value = Unsafe.ReadUnaligned<uint>(in buff[offset]);
+            // Worked as in the byte[] overload: bytes 01 02 03 xx yield 0x00010203.
+            return SwapEndianess(value << 8);
+        }
+
+        return (uint)((buff[offset] << 16) + (buff[offset + 1] << 8) + buff[offset + 2]);
+    }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ulong ReadUInt64LE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(ulong));
+        return Unsafe.ReadUnaligned<ulong>(in buff[offset]);
+    }
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ulong ReadUInt64BE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(ulong));
+        return SwapEndianess(Unsafe.ReadUnaligned<ulong>(in buff[offset]));
+    }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt32LE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(uint));
+        return Unsafe.ReadUnaligned<uint>(in buff[offset]);
+    }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt32BE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(uint));
+        return SwapEndianess(Unsafe.ReadUnaligned<uint>(in buff[offset]));
+    }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ushort ReadUInt16LE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(ushort));
+        return Unsafe.ReadUnaligned<ushort>(in buff[offset]);
+    }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ushort ReadUInt16BE(this ReadOnlySpan<byte> buff, int offset)
+    {
+        CheckRange(buff.Length, offset, sizeof(ushort));
+        return SwapEndianess(Unsafe.ReadUnaligned<ushort>(in buff[offset]));
+    }
+
+
     #endregion
 
 
@@ -596,6 +671,28 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24BE(byte* buff, int offset)
         => (uint)((buff[offset] << 16) + (buff[offset + 1] << 8) + buff[offset + 2]);
+
+
+    /// <summary>
+    /// Unaligned host-order load with no bounds checks; the BE forms swap it.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ulong ReadUInt64LE(byte* buff, int offset) => Unsafe.ReadUnaligned<ulong>(buff + offset);
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ulong ReadUInt64BE(byte* buff, int offset) => SwapEndianess(Unsafe.ReadUnaligned<ulong>(buff + offset));
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt32LE(byte* buff, int offset) => Unsafe.ReadUnaligned<uint>(buff + offset);
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static uint ReadUInt32BE(byte* buff, int offset) => SwapEndianess(Unsafe.ReadUnaligned<uint>(buff + offset));
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ushort ReadUInt16LE(byte* buff, int offset) => Unsafe.ReadUnaligned<ushort>(buff + offset);
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static ushort ReadUInt16BE(byte* buff, int offset) => SwapEndianess(Unsafe.ReadUnaligned<ushort>(buff + offset));
 
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -1277,6 +1374,34 @@ public static unsafe partial class BinaryEx
         buff[offset + 1] = (byte)(value >> 8);
         buff[offset + 2] = (byte)value;
     }
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt64BE(byte* buff, int offset, ulong value) => Unsafe.WriteUnaligned(buff + offset, SwapEndianess(value));
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt64LE(byte* buff, int offset, ulong value) => Unsafe.WriteUnaligned(buff + offset, value);
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt32BE(byte* buff, int offset, uint value) => Unsafe.WriteUnaligned(buff + offset, SwapEndianess(value));
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt32LE(byte* buff, int offset, uint value) => Unsafe.WriteUnaligned(buff + offset, value);
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt16BE(byte* buff, int offset, ushort value) => Unsafe.WriteUnaligned(buff + offset, SwapEndianess(value));
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteUInt16LE(byte* buff, int offset, ushort value) => Unsafe.WriteUnaligned(buff + offset, value);
+
+
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static void WriteByte(byte* buff, int offset, byte value) => buff[offset] = value;
 
     #endregion
 
