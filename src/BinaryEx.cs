@@ -289,7 +289,7 @@ public static unsafe partial class BinaryEx
         // output[0].
         CheckRange(output.Length, 0, count);
         // Copies count bytes starting at the front of output, and the return value equals count.
-        Unsafe.CopyBlockUnaligned(ref output[0], ref buff[offset], (uint)count);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetArrayDataReference(output), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)count);
         return count;
     }
 
@@ -300,7 +300,7 @@ public static unsafe partial class BinaryEx
         // The span length decides how many bytes are read. Only the source needs a check because
         // the destination is exactly that long.
         CheckRange(buff.Length, offset, output.Length);
-        Unsafe.CopyBlockUnaligned(ref output[0], ref buff[offset], (uint)output.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(output), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)output.Length);
         return output.Length;
     }
 
@@ -315,7 +315,7 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, size.Length);
         // Struct fields receive the buffer bytes as laid out in memory, with no per-field byte
         // swapping.
-        Unsafe.CopyBlockUnaligned(ref size[0], ref buff[offset], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)size.Length);
 
         // Returns the byte count, not the element count.
         return size.Length;
@@ -328,7 +328,7 @@ public static unsafe partial class BinaryEx
         // The whole output span is filled, and its byte length is elements * sizeof(T).
         var size = MemoryMarshal.AsBytes(output);
         CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref size[0], ref buff[offset], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)size.Length);
 
         return size.Length;
     }
@@ -618,7 +618,7 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, count);
         CheckRange(output.Length, 0, count);
         // Source and destination are both range-checked before the unchecked block copy.
-        Unsafe.CopyBlockUnaligned(ref output[0], ref buff[offset], (uint)count);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetArrayDataReference(output), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)count);
         return count;
     }
 
@@ -627,7 +627,7 @@ public static unsafe partial class BinaryEx
     public static int ReadBytes(this Span<byte> buff, int offset, Span<byte> output)
     {
         CheckRange(buff.Length, offset, output.Length);
-        Unsafe.CopyBlockUnaligned(ref output[0], ref buff[offset], (uint)output.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(output), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)output.Length);
         return output.Length;
     }
 
@@ -639,7 +639,7 @@ public static unsafe partial class BinaryEx
         // next line.
         var size = MemoryMarshal.AsBytes(output.AsSpan(0, count));
         CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref size[0], ref buff[offset], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)size.Length);
 
         return size.Length;
     }
@@ -650,7 +650,7 @@ public static unsafe partial class BinaryEx
     {
         var size = MemoryMarshal.AsBytes(output);
         CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref size[0], ref buff[offset], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)size.Length);
 
         return size.Length;
     }
@@ -1005,7 +1005,7 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, count);
         CheckRange(input.Length, 0, count);
         // Copies from the start of input into buff at offset.
-        Unsafe.CopyBlockUnaligned(ref buff[offset], ref input[0], (uint)count);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.AsSpan(offset)), ref MemoryMarshal.GetArrayDataReference(input), (uint)count);
         return count;
     }
 
@@ -1026,7 +1026,7 @@ public static unsafe partial class BinaryEx
         // The destination is checked in bytes so the whole struct block fits.
         CheckRange(buff.Length, offset, size.Length);
         // Writes the structs' in-memory bytes unchanged, with no per-field byte swapping.
-        Unsafe.CopyBlockUnaligned(ref buff[offset], ref size[0], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.AsSpan(offset)), ref MemoryMarshal.GetReference(size), (uint)size.Length);
         // Returns bytes written, not items.
         return size.Length;
     }
@@ -1281,7 +1281,7 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, count);
         CheckRange(input.Length, 0, count);
         // The block copy runs only after both ranges pass.
-        Unsafe.CopyBlockUnaligned(ref buff[offset], ref input[0], (uint)count);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.Slice(offset)), ref MemoryMarshal.GetArrayDataReference(input), (uint)count);
         return count;
     }
 
@@ -1299,7 +1299,7 @@ public static unsafe partial class BinaryEx
         // The element count is validated by AsSpan and the buffer size by CheckRange.
         var size = MemoryMarshal.AsBytes(input.AsSpan(0, count));
         CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref buff[offset], ref size[0], (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.Slice(offset)), ref MemoryMarshal.GetReference(size), (uint)size.Length);
         return size.Length;
     }
 

@@ -92,6 +92,15 @@ public unsafe class BinaryExJobTests
         Assert.Equal("00AABB02010403DD", Convert.ToHexString(target));
         Assert.Equal(4, new Span<byte>(target).WriteCountLE(0, new uint[] { 0x11223344 }, 1));
         Assert.Equal("44332211010403DD", Convert.ToHexString(target));
+
+        // Zero-length copies, from an empty array or at the buffer's end, copy nothing and return 0.
+        Span<byte> s = source, t = target;
+        Assert.Equal(new int[12], new[] { source.ReadBytes(8, new byte[0], 0), source.ReadBytes(8, Span<byte>.Empty),
+            source.ReadCountLE(8, shorts, 0), source.ReadCountLE(8, Span<uint>.Empty), s.ReadBytes(8, new byte[0], 0),
+            s.ReadBytes(8, Span<byte>.Empty), s.ReadCountLE(8, shorts, 0), s.ReadCountLE(8, Span<uint>.Empty),
+            target.WriteBytes(8, new byte[0], 0), target.WriteCountLE(8, ints, 0), t.WriteBytes(8, new byte[0], 0),
+            t.WriteCountLE(8, ints, 0) });
+        Assert.Equal("44332211010403DD", Convert.ToHexString(target));
     }
 
     [Fact]
