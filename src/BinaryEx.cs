@@ -310,15 +310,15 @@ public static unsafe partial class BinaryEx
     {
         // AsSpan(0, count) throws if count exceeds output's length or is negative. The byte view
         // then has count * sizeof(T) bytes, so three ints make 12.
-        var size = MemoryMarshal.AsBytes(output.AsSpan(0, count));
+        var bytes = MemoryMarshal.AsBytes(output.AsSpan(0, count));
         // The range is checked in bytes, not elements.
-        CheckRange(buff.Length, offset, size.Length);
+        CheckRange(buff.Length, offset, bytes.Length);
         // Struct fields receive the buffer bytes as laid out in memory, with no per-field byte
         // swapping.
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(bytes), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)bytes.Length);
 
         // Returns the byte count, not the element count.
-        return size.Length;
+        return bytes.Length;
     }
 
 
@@ -326,11 +326,11 @@ public static unsafe partial class BinaryEx
     public static int ReadCountLE<T>(this byte[] buff, int offset, Span<T> output) where T : unmanaged
     {
         // The whole output span is filled, and its byte length is elements * sizeof(T).
-        var size = MemoryMarshal.AsBytes(output);
-        CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)size.Length);
+        var bytes = MemoryMarshal.AsBytes(output);
+        CheckRange(buff.Length, offset, bytes.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(bytes), ref MemoryMarshal.GetReference(buff.AsSpan(offset)), (uint)bytes.Length);
 
-        return size.Length;
+        return bytes.Length;
     }
 
     #endregion
@@ -637,22 +637,22 @@ public static unsafe partial class BinaryEx
     {
         // count is validated against input by AsSpan, and the buffer is validated in bytes on the
         // next line.
-        var size = MemoryMarshal.AsBytes(output.AsSpan(0, count));
-        CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)size.Length);
+        var bytes = MemoryMarshal.AsBytes(output.AsSpan(0, count));
+        CheckRange(buff.Length, offset, bytes.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(bytes), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)bytes.Length);
 
-        return size.Length;
+        return bytes.Length;
     }
 
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static int ReadCountLE<T>(this Span<byte> buff, int offset, Span<T> output) where T : unmanaged
     {
-        var size = MemoryMarshal.AsBytes(output);
-        CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(size), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)size.Length);
+        var bytes = MemoryMarshal.AsBytes(output);
+        CheckRange(buff.Length, offset, bytes.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(bytes), ref MemoryMarshal.GetReference(buff.Slice(offset)), (uint)bytes.Length);
 
-        return size.Length;
+        return bytes.Length;
     }
 
 
@@ -1022,13 +1022,13 @@ public static unsafe partial class BinaryEx
     {
         // AsSpan(0, count) throws when count is out of range for input. The byte view length is
         // count * sizeof(T).
-        var size = MemoryMarshal.AsBytes(input.AsSpan(0, count));
+        var bytes = MemoryMarshal.AsBytes(input.AsSpan(0, count));
         // The destination is checked in bytes so the whole struct block fits.
-        CheckRange(buff.Length, offset, size.Length);
+        CheckRange(buff.Length, offset, bytes.Length);
         // Writes the structs' in-memory bytes unchanged, with no per-field byte swapping.
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.AsSpan(offset)), ref MemoryMarshal.GetReference(size), (uint)size.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.AsSpan(offset)), ref MemoryMarshal.GetReference(bytes), (uint)bytes.Length);
         // Returns bytes written, not items.
-        return size.Length;
+        return bytes.Length;
     }
 
     #endregion
@@ -1297,10 +1297,10 @@ public static unsafe partial class BinaryEx
     public static int WriteCountLE<T>(this Span<byte> buff, int offset, T[] input, int count) where T : unmanaged
     {
         // The element count is validated by AsSpan and the buffer size by CheckRange.
-        var size = MemoryMarshal.AsBytes(input.AsSpan(0, count));
-        CheckRange(buff.Length, offset, size.Length);
-        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.Slice(offset)), ref MemoryMarshal.GetReference(size), (uint)size.Length);
-        return size.Length;
+        var bytes = MemoryMarshal.AsBytes(input.AsSpan(0, count));
+        CheckRange(buff.Length, offset, bytes.Length);
+        Unsafe.CopyBlockUnaligned(ref MemoryMarshal.GetReference(buff.Slice(offset)), ref MemoryMarshal.GetReference(bytes), (uint)bytes.Length);
+        return bytes.Length;
     }
 
 
