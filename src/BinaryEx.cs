@@ -97,13 +97,13 @@ public static unsafe partial class BinaryEx
     {
         // Bytes remaining from offset. A negative offset makes this larger than the buffer, but
         // buff[offset] still throws.
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
         // With at least four bytes left, one unaligned 32-bit load is used and the fourth byte is
         // masked away. With exactly three bytes left this load would run past the end, so the
         // byte-wise path below is taken instead. The loaded value is in host byte order, so this
         // path yields the little-endian value only on a little-endian host.
-        if (buffLengthSpan >= 4) return (Unsafe.ReadUnaligned<uint>(ref buff[offset]) & 0xFFFFFF);
+        if (remaining >= 4) return (Unsafe.ReadUnaligned<uint>(ref buff[offset]) & 0xFFFFFF);
 
         // Byte-wise fallback for the last three bytes of the buffer. Indexing throws if fewer than
         // three bytes remain, and a negative offset throws at the first access.
@@ -113,9 +113,9 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24BE(this byte[] buff, int offset)
     {
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
-        if (buffLengthSpan >= 4)
+        if (remaining >= 4)
         {
             var value = Unsafe.ReadUnaligned<uint>(ref buff[offset]);
             // The low three bytes of the host-order load are shifted up and then byte-swapped.
@@ -384,11 +384,11 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24LE(this ReadOnlySpan<byte> buff, int offset)
     {
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
         // Same wide-load-or-byte-wise choice as the byte[] overload. The indexer gives a readonly
         // reference, so the load reads through in.
-        if (buffLengthSpan >= 4) return (Unsafe.ReadUnaligned<uint>(in buff[offset]) & 0xFFFFFF);
+        if (remaining >= 4) return (Unsafe.ReadUnaligned<uint>(in buff[offset]) & 0xFFFFFF);
 
         return (uint)(buff[offset] | (buff[offset + 1] << 8) | (buff[offset + 2] << 16));
     }
@@ -396,9 +396,9 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24BE(this ReadOnlySpan<byte> buff, int offset)
     {
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
-        if (buffLengthSpan >= 4)
+        if (remaining >= 4)
         {
             var value = Unsafe.ReadUnaligned<uint>(in buff[offset]);
             // Worked as in the byte[] overload: bytes 01 02 03 xx yield 0x00010203.
@@ -465,11 +465,11 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24LE(this Span<byte> buff, int offset)
     {
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
         // Same wide-load-or-byte-wise choice as the byte[] overload. The four-byte load happens
         // only when four bytes remain past offset.
-        if (buffLengthSpan >= 4) return (Unsafe.ReadUnaligned<uint>(ref buff[offset]) & 0xFFFFFF);
+        if (remaining >= 4) return (Unsafe.ReadUnaligned<uint>(ref buff[offset]) & 0xFFFFFF);
 
         return (uint)(buff[offset] | (buff[offset + 1] << 8) | (buff[offset + 2] << 16));
     }
@@ -477,9 +477,9 @@ public static unsafe partial class BinaryEx
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static uint ReadUInt24BE(this Span<byte> buff, int offset)
     {
-        var buffLengthSpan = buff.Length - offset;
+        var remaining = buff.Length - offset;
 
-        if (buffLengthSpan >= 4)
+        if (remaining >= 4)
         {
             var value = Unsafe.ReadUnaligned<uint>(ref buff[offset]);
             // Worked as in the byte[] overload: bytes 01 02 03 xx yield 0x00010203.
