@@ -250,10 +250,10 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, sizeof(uint));
         // The value is byte-swapped as an integer because reversing bytes is defined on the raw
         // bit pattern, not on the float value.
-        var num = SwapEndianess(Unsafe.ReadUnaligned<uint>(ref buff[offset]));
+        var bits = SwapEndianess(Unsafe.ReadUnaligned<uint>(ref buff[offset]));
         // Reinterprets the swapped bits as a float without numeric conversion, so NaN payloads and
         // the sign of zero survive.
-        return Unsafe.As<uint, float>(ref num);
+        return Unsafe.As<uint, float>(ref bits);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -270,8 +270,8 @@ public static unsafe partial class BinaryEx
         // Same pattern as ReadFloatBE but with the 8-byte bit pattern reversed before
         // reinterpreting it as a double.
         CheckRange(buff.Length, offset, sizeof(ulong));
-        var num = SwapEndianess(Unsafe.ReadUnaligned<ulong>(ref buff[offset]));
-        return Unsafe.As<ulong, double>(ref num);
+        var bits = SwapEndianess(Unsafe.ReadUnaligned<ulong>(ref buff[offset]));
+        return Unsafe.As<ulong, double>(ref bits);
     }
 
 
@@ -586,8 +586,8 @@ public static unsafe partial class BinaryEx
     public static float ReadFloatBE(this Span<byte> buff, int offset)
     {
         CheckRange(buff.Length, offset, sizeof(uint));
-        var num = SwapEndianess(Unsafe.ReadUnaligned<uint>(ref buff[offset]));
-        return Unsafe.As<uint, float>(ref num);
+        var bits = SwapEndianess(Unsafe.ReadUnaligned<uint>(ref buff[offset]));
+        return Unsafe.As<uint, float>(ref bits);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -603,8 +603,8 @@ public static unsafe partial class BinaryEx
     {
         CheckRange(buff.Length, offset, sizeof(ulong));
         // The 8-byte pattern is swapped as an integer, then reinterpreted as a double.
-        var num = SwapEndianess(Unsafe.ReadUnaligned<ulong>(ref buff[offset]));
-        return Unsafe.As<ulong, double>(ref num);
+        var bits = SwapEndianess(Unsafe.ReadUnaligned<ulong>(ref buff[offset]));
+        return Unsafe.As<ulong, double>(ref bits);
     }
 
 
@@ -953,8 +953,7 @@ public static unsafe partial class BinaryEx
         // sizeof(uint) matches the four bytes stored for a float.
         CheckRange(buff.Length, offset, sizeof(uint));
         // Takes the float's raw bits without numeric conversion, then reverses their byte order.
-        var num = SwapEndianess(Unsafe.As<float, uint>(ref value));
-        Unsafe.WriteUnaligned(ref buff[offset], num);
+        Unsafe.WriteUnaligned(ref buff[offset], SwapEndianess(Unsafe.As<float, uint>(ref value)));
     }
 
 
@@ -980,8 +979,7 @@ public static unsafe partial class BinaryEx
         CheckRange(buff.Length, offset, sizeof(ulong));
         // Takes the double's raw 64 bits and reverses them, so the sign and exponent byte is
         // written first.
-        var num = SwapEndianess(Unsafe.As<double, ulong>(ref value));
-        Unsafe.WriteUnaligned(ref buff[offset], num);
+        Unsafe.WriteUnaligned(ref buff[offset], SwapEndianess(Unsafe.As<double, ulong>(ref value)));
     }
 
 
@@ -1231,8 +1229,7 @@ public static unsafe partial class BinaryEx
     {
         CheckRange(buff.Length, offset, sizeof(uint));
         // Reinterprets the float bits before swapping so the value is not converted numerically.
-        var num = SwapEndianess(Unsafe.As<float, uint>(ref value));
-        Unsafe.WriteUnaligned(ref buff[offset], num);
+        Unsafe.WriteUnaligned(ref buff[offset], SwapEndianess(Unsafe.As<float, uint>(ref value)));
     }
 
 
@@ -1257,8 +1254,7 @@ public static unsafe partial class BinaryEx
     {
         CheckRange(buff.Length, offset, sizeof(ulong));
         // The double's 64-bit pattern is reversed before the host-order store.
-        var num = SwapEndianess(Unsafe.As<double, ulong>(ref value));
-        Unsafe.WriteUnaligned(ref buff[offset], num);
+        Unsafe.WriteUnaligned(ref buff[offset], SwapEndianess(Unsafe.As<double, ulong>(ref value)));
     }
 
 
