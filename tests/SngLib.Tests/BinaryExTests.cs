@@ -4,8 +4,8 @@ using Xunit;
 
 namespace SngLib.Tests;
 
-/// <summary>One test for each job the library offers, against a known byte layout.</summary>
-public unsafe class BinaryExJobTests
+/// <summary>One test for each group of public calls, against a known byte layout.</summary>
+public unsafe class BinaryExTests
 {
     // 16, 24, 32 and 64-bit integers BE then LE, an sbyte and a byte, then 1f and 1.0 BE then LE.
     const string Layout = "0102" + "0201" + "010203" + "030201" + "01020304" + "04030201"

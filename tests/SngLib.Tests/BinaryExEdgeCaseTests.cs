@@ -5,8 +5,8 @@ using Xunit;
 
 namespace SngLib.Tests;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
-public unsafe class BinaryExRuleTests
+/// <summary>The branches, bounds checks and error paths that the reads and writes rest on.</summary>
+public unsafe class BinaryExEdgeCaseTests
 {
     [Fact]
     public void ReadUInt24_WideLoadAndLastThreeBytesAgree()
